@@ -128,6 +128,7 @@ namespace Chrome_Search_Importer
             this.lvwQuicksearches.TabIndex = 2;
             this.lvwQuicksearches.UseCompatibleStateImageBehavior = false;
             this.lvwQuicksearches.View = System.Windows.Forms.View.Details;
+            this.lvwQuicksearches.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvwQuicksearches_ColumnClick);
             // 
             // chdrName
             // 
@@ -181,6 +182,7 @@ namespace Chrome_Search_Importer
             this.tbBookmarkFile.Name = "tbBookmarkFile";
             this.tbBookmarkFile.Size = new System.Drawing.Size(265, 20);
             this.tbBookmarkFile.TabIndex = 1;
+            this.tbBookmarkFile.TextChanged += new System.EventHandler(this.tbBookmarkFile_TextChanged);
             // 
             // groupBox2
             // 
@@ -214,6 +216,7 @@ namespace Chrome_Search_Importer
             this.lvwSearchEngines.TabIndex = 18;
             this.lvwSearchEngines.UseCompatibleStateImageBehavior = false;
             this.lvwSearchEngines.View = System.Windows.Forms.View.Details;
+            this.lvwSearchEngines.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvwSearchEngines_ColumnClick);
             // 
             // columnHeader1
             // 
@@ -257,6 +260,7 @@ namespace Chrome_Search_Importer
             this.tbWebDataFile.Name = "tbWebDataFile";
             this.tbWebDataFile.Size = new System.Drawing.Size(262, 20);
             this.tbWebDataFile.TabIndex = 14;
+            this.tbWebDataFile.TextChanged += new System.EventHandler(this.tbWebDataFile_TextChanged);
             // 
             // btnBrowseWebData
             // 
