@@ -207,11 +207,11 @@ namespace Chrome_Search_Importer
                                     qs.Keyword = row["keyword"].ToString();
                                     qs.Url = row["url"].ToString();
                                     lvwSearchEngines.Items.Add(ListViewItemFromUrl(qs));
-                                    // Entries are keyed by display name, not by keyword, and
-                                    // repeated names are stored once.
-                                    if (_ExistingUrls.ContainsKey(qs.Name) == false)
+                                    // Entries are keyed by keyword, and repeated keywords
+                                    // are stored once.
+                                    if (_ExistingUrls.ContainsKey(qs.Keyword) == false)
                                     {
-                                        _ExistingUrls.Add(qs.Name, true);
+                                        _ExistingUrls.Add(qs.Keyword, true);
                                     }
                             }
                             MessageBox.Show("Finished reading existing search engines from Chrome Web Data file",
@@ -316,9 +316,9 @@ namespace Chrome_Search_Importer
                     // fails, the rows written before it are kept until the backup is restored.
                     foreach (QuickSearch url in _UrlsToImport)
                     {
-                        // Whether an entry exists is decided by its name, but the UPDATE picks its
-                        // row by keyword.
-                        if (_ExistingUrls.ContainsKey(url.Name))
+                        // Whether an entry exists is decided by its keyword, as the UPDATE picks
+                        // its row by keyword.
+                        if (_ExistingUrls.ContainsKey(url.Keyword))
                         {
                             command = new System.Data.SQLite.SQLiteCommand("UPDATE keywords SET short_name = @name, favicon_url = @fav, url = @url WHERE keyword = @kw", conn);
                         }
