@@ -59,6 +59,7 @@ namespace Chrome_Search_Importer
         List<QuickSearch> _UrlsToImport = new List<QuickSearch>();
         readonly object _UrlsLock = new object();
         Dictionary<string, bool> _ExistingUrls = new Dictionary<string, bool>();
+        string _CurWebDataFileName = "";
         
         List<DeliciousBookmark> _Bookmarks = new List<DeliciousBookmark>();
         readonly object _BookmarksLock = new object();
@@ -164,7 +165,8 @@ namespace Chrome_Search_Importer
         }
         
         /// <summary>
-        /// Loads Chrome's keywords table into the lower list and into _ExistingUrls.
+        /// Loads Chrome's keywords table into the lower list and into _ExistingUrls, only when the
+        /// file name differs from the last one read; ImportBookmarks clears that name to read again.
         /// ImportBookmarks later uses _ExistingUrls to choose between UPDATE and INSERT.
         /// </summary>
         private void ReadUrls()
@@ -179,7 +181,7 @@ namespace Chrome_Search_Importer
             lock (_UrlsLock)
             {
                 DisableInterface();
-                if (_CurBookmarksFileName != tbWebDataFile.Text)
+                if (_CurWebDataFileName != tbWebDataFile.Text)
                 {
                     if ((System.IO.File.Exists(tbWebDataFile.Text)))
                     {
@@ -214,6 +216,7 @@ namespace Chrome_Search_Importer
                                         _ExistingUrls.Add(qs.Keyword, true);
                                     }
                             }
+                            _CurWebDataFileName = tbWebDataFile.Text;
                             MessageBox.Show("Finished reading existing search engines from Chrome Web Data file",
                             "Import Complete", System.Windows.Forms.MessageBoxButtons.OK);
                         }
@@ -333,9 +336,11 @@ namespace Chrome_Search_Importer
                         command.Parameters.Add("@fav", DbType.String).Value = "";
                         command.Parameters.Add("@url", DbType.String).Value = url.Url;
                         command.ExecuteNonQuery();
+                        command.Dispose();
                     }
 
                     // refresh data
+                    _CurWebDataFileName = "";
                     ReadUrls();
 
                     MessageBox.Show("Finished importing quicksearches into Chrome",
@@ -365,8 +370,13 @@ namespace Chrome_Search_Importer
                     }
                     // restore old url file
                     MessageBox.Show("Restoring original Google Chrome database due to error.", "Import Failed", MessageBoxButtons.OK);
-                    // Copies the pre-import file back over the database. After a successful import
-                    // the backup file is left in place.
+                    // Disposes the last command and closes the connection first, so that nothing holds
+                    // the database while the pre-import file is copied back over it. After a
+                    // successful import the backup file is left in place.
+                    if (command != null)
+                        command.Dispose();
+                    if (conn != null)
+                        conn.Close();
                     Restore(backupFileName, tbWebDataFile.Text);
                     
                     if (dbLocked)

@@ -77,7 +77,8 @@ namespace Chrome_Search_Importer.Tests
             using (var conn = new SQLiteConnection("Data Source=" + webData))
             {
                 conn.Open();
-                new SQLiteCommand(sql, conn).ExecuteNonQuery();
+                using (var command = new SQLiteCommand(sql, conn))
+                    command.ExecuteNonQuery();
             }
         }
 
@@ -224,12 +225,18 @@ namespace Chrome_Search_Importer.Tests
             string webData = WebData("ALTER TABLE keywords DROP COLUMN favicon_url;");
             byte[] before = File.ReadAllBytes(webData);
             Paste("tbWebDataFile", webData);
-            Paste("tbBookmarkFile", Backup(Anchor("http://g.example/?q=%s", "shortcut:g", "G")));
+            Paste("tbBookmarkFile", Backup(Anchor("http://wiki.example/?q=%s", "shortcut:wp", "Wiki"), Anchor("http://g.example/?q=%s", "shortcut:g", "Google")));
             Import();
             Assert.Contains(_Messages, m => m.StartsWith("Restoring original"));
             Assert.Equal(before, File.ReadAllBytes(webData));
             Assert.Empty(BackupFiles());
             Assert.Contains("favicon_url", File.ReadAllText(errorLog));
+
+            // In WAL mode, the second statement fails after the first is written to the journal.
+            File.Delete(webData);
+            webData = WebData("PRAGMA journal_mode=WAL; CREATE UNIQUE INDEX names ON keywords (short_name);");
+            Import();
+            Assert.Equal(new[] { Google, Wikipedia }, Keywords(webData));
         }
     }
 }
